@@ -73,6 +73,12 @@ public class cube : MonoBehaviour
         CS_OVER = 3,
     }
     public CUBESTATE state_cube;
+
+    public enum ROTATE_DIR
+    {
+        CLOCK_WISE = 0,
+        ANTI_CLOCK_WISE = 1,
+    }
 	
     public List<levelclass.sLevelStruct> levelist=new List<levelclass.sLevelStruct>();
     public int curLevel;

@@ -16,6 +16,14 @@ public class tetris : MonoBehaviour {
 		MI_CUSTOM 	= 4,
 	}
 
+	public enum STYLE{
+		STYLE_RETRO 	= 0,
+		STYLE_MODEL 	= 1,
+		STYLE_LIGHT 	= 2,
+		STYLE_PENCIL 	= 3,
+		STYLE_TRAPEZOID = 4,
+	}
+
 	[System.Serializable]
 	public class sCubeProperty{
 		public int direction;					//0下 1上
