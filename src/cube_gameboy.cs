@@ -51,7 +51,7 @@ public class cube_gameboy : cube
             setInvisible(true);
         }
 
-        if (!eliminate()) // 不能消除
+        if (!eliminate(false)) // 不能消除
         {
             falloverDelay();
         }

@@ -39,7 +39,7 @@ public class cube_model : cube
             setInvisible(true);
         }
 
-        if (!eliminate()) // 不能消除
+        if (!eliminate(false)) // 不能消除
         {
             falloverDelay();
         }

@@ -27,7 +27,7 @@ public class cube_trapezoid : cube
             setInvisible(true);
         }
 
-        if (!eliminate()) // 不能消除
+        if (!eliminate(false)) // 不能消除
         {
             falloverDelay();
         }

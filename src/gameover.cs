@@ -66,9 +66,9 @@ public class gameover : MonoBehaviour
                 break;
         }
         tetris.setNumber(curHighScore, ref highNumbers, numberSprs_high);
-        // Compares against the stored best score; this code only shows the badge and saves
-        // nothing.
-        if(curHighScore < c.score)
+        // cube.gameover has already stored a better score as the best, so the badge shows when
+        // this game's score is the stored best; this code saves nothing.
+        if(curHighScore <= c.score)
         {
             newRecord.SetActive(true);
         }

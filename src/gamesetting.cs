@@ -112,10 +112,10 @@ public class gamesetting : MonoBehaviour {
 		showOp();
 
 		switch(cube.property.rotateDir) {
-		case (int)cube.ROTATE_DIR.ANTI_CLOCK_WISE:
+		case (int)cube.ROTATE_DIR.CLOCK_WISE:
 			DirFrame.transform.position = Dir_CW.transform.position;
 			break;
-		case (int)cube.ROTATE_DIR.CLOCK_WISE:
+		case (int)cube.ROTATE_DIR.ANTI_CLOCK_WISE:
 			DirFrame.transform.position = Dir_CCW.transform.position;
 			break;
 		}
@@ -258,16 +258,16 @@ public class gamesetting : MonoBehaviour {
 
 		if(tetris.touchTouchRect(Dir_CW, 0.5f, 0.5f)) {
 			audiosc.playbutton1();
-			// The CW button stores ANTI_CLOCK_WISE and the CCW button stores CLOCK_WISE; Start
+			// The CW button stores CLOCK_WISE and the CCW button stores ANTI_CLOCK_WISE; Start
 			// uses the same pairing to place DirFrame.
-			cube.property.rotateDir = (int)cube.ROTATE_DIR.ANTI_CLOCK_WISE;
+			cube.property.rotateDir = (int)cube.ROTATE_DIR.CLOCK_WISE;
 			DirFrame.transform.position = Dir_CW.transform.position;
 			tetris.writeconfig();
 			return true;
 		}
 		else if(tetris.touchTouchRect(Dir_CCW, 0.5f, 0.5f)) {
 			audiosc.playbutton1();
-			cube.property.rotateDir = (int)cube.ROTATE_DIR.CLOCK_WISE;
+			cube.property.rotateDir = (int)cube.ROTATE_DIR.ANTI_CLOCK_WISE;
 			DirFrame.transform.position = Dir_CCW.transform.position;
 			tetris.writeconfig();
 			return true;

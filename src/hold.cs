@@ -15,8 +15,8 @@ public class hold : MonoBehaviour {
 	}
 
 	public void holdEvent() {
-		// The cube component is looked up on the "scripts" object each time this handler runs.
-		cube cubescript = GameObject.Find("scripts").GetComponent<cube>();
+		// The cube component is looked up on the "cube" object each time this handler runs.
+		cube cubescript = GameObject.Find("cube").GetComponent<cube>();
 
 		previewItem prevItem = GetComponentInChildren<previewItem>();
 		prevItem.set(cubescript.holdObj, true);

@@ -89,7 +89,7 @@ public class tetrisTouch : MonoBehaviour {
 			return;
 		}
 
-		// At most one key branch runs per frame. LeftControl does nothing but still blocks the A
+		// At most one key branch runs per frame. LeftControl holds the piece and blocks the A
 		// checks that frame.
 		if (Input.GetKeyDown (KeyCode.LeftArrow)) {
 			cubeSc.touchMoveLeft ();
@@ -102,6 +102,7 @@ public class tetrisTouch : MonoBehaviour {
 		} else if (Input.GetKeyDown (KeyCode.Space)) {
 			cubeSc.fall ();
 		}else if (Input.GetKeyDown (KeyCode.LeftControl)) {
+			cubeSc.hold ();
 		} else if (Input.GetKeyDown (KeyCode.A)) {
 			cubeSc.speedup ();
 		}else if (Input.GetKeyUp (KeyCode.A)) {
