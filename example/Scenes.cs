@@ -365,10 +365,10 @@ public static class Scenes
 		gs.slider_touch_block = Obj("sensitivity", 0, 1.5f, gs.slider_touch, "oblock", 11);
 		gs.sensititle = Obj("sensitivity title", -4.5f, 1.5f, gs.slider_touch, "sensitivity", 10);
 		gs.slider_button = Obj("slider button", 0, 1.5f, panel, "-slider", 10);
-		gs.slider_button_block = Obj("button position", 0, 1.5f, gs.slider_button, "oblock", 11);
+		gs.slider_button_block = Obj("buttonpos", 0, 1.5f, gs.slider_button, "oblock", 11);
 		gs.postitle_btn = Obj("button position title", -4.5f, 1.5f, gs.slider_button, "position", 10);
 		gs.slider_screen = Obj("slider screen", 0, 1.5f, panel, "-slider", 10);
-		gs.slider_screen_block = Obj("screen position", 0, 1.5f, gs.slider_screen, "oblock", 11);
+		gs.slider_screen_block = Obj("screenpos", 0, 1.5f, gs.slider_screen, "oblock", 11);
 		gs.postitle_scrn = Obj("screen position title", -4.5f, 1.5f, gs.slider_screen, "position", 10);
 		gs.dirtitle = Obj("dir title", -4.5f, -1, panel, "direction", 10);
 		gs.Dir_CW = Obj("cw", -1, -1, panel, "clockwise", 10);
