@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -6,40 +5,167 @@ using Xunit;
 // The engine and the scripts keep static state, so tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
+// One short test a job, played through the host as a player does.
 public class PlayTests
 {
 	[Fact]
-	public void piece_spawns_after_countdown_and_falls_a_row_a_second()
+	public void launch_shows_the_title()
 	{
-		Engine.Reset();
-		Application.persistentDataPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "cube-spawn-test");
-		var audio = new GameObject("audio");
-		var music = new GameObject("music");
-		music.AddComponent<AudioSource>();
-		var op = new GameObject("op");
-		op.AddComponent<AudioSource>();
-		var sc = audio.AddComponent<audioSc>();
-		sc.musicObj = music;
-		sc.opObj = op;
-		var block = new GameObject("block");
-		block.AddComponent<SpriteRenderer>().sprite = new Sprite("#");
-		Engine.Prefab(block);
-		var over = new GameObject("over");
-		over.SetActive(false);
-		cube.property = new tetris.sCubeProperty();
-		cube.property.blocktypes.Add(11);
-		var board = new GameObject("cube").AddComponent<cube>();
-		board.blockObjs = new List<GameObject> { block };
-		board.audioObj = audio;
-		board.gameoverObj = over;
+		using var game = new Game();
+		string shown = game.Run("wait 0.1", "show");
+		Assert.Contains("scene: init\nscene: begin\n", game.Output);
+		Assert.Contains("gamecenter: signed in", shown);
+		Assert.Contains("ad: banner ca-app-pub-XXXXXXXXXXXXXXXX/XXXXXXXXXX 320x50 Top shown", shown);
+		Assert.Contains("t", game.Screen);
+	}
 
-		float Lowest() { return Object.FindObjectsOfType<SpriteRenderer>().Min(s => s.transform.position.y); }
-		for (int f = 0; f < 200; f++) Engine.Frame(1 / 60f);
-		Assert.Empty(Object.FindObjectsOfType<SpriteRenderer>());
-		for (int f = 0; f < 20; f++) Engine.Frame(1 / 60f);
-		Assert.Equal(4, Object.FindObjectsOfType<SpriteRenderer>().Length);
-		float top = Lowest();
-		for (int f = 0; f < 60; f++) Engine.Frame(1 / 60f);
-		Assert.Equal(top - 0.7f, Lowest(), 3);
+	[Fact]
+	public void title_tap_goes_to_select_but_not_in_the_first_second()
+	{
+		using var game = new Game();
+		Assert.DoesNotContain("scene: select", game.Run("tap touchstart", "wait 1"));
+		string after = game.Run("tap touchstart", "wait 1");
+		Assert.Contains("sound: button5", after);
+		Assert.Contains("scene: select", after);
+		Assert.Contains("music: play music_select", after);
+	}
+
+	[Fact]
+	public void choosing_a_rule_set_sets_its_pieces_and_moves_the_frame()
+	{
+		using var game = new Game();
+		game.ToSelect();
+		Assert.Equal(new[] { 11, 12, 13, 14, 15, 16, 17 }, cube.property.blocktypes);
+		Assert.Contains("sound: button1", game.Run("click four"));
+		Assert.Equal(tetris.ModeIndex.MI_FOUR, tetris.curMode);
+		Assert.Equal(new[] { 1, 2, 3, 4, 11, 12, 13, 14, 15, 16, 17 }, cube.property.blocktypes);
+		Assert.Equal(GameObject.Find("four").transform.position.x, GameObject.Find("modeframe").transform.position.x);
+		game.Run("click full");
+		Assert.Equal(28, cube.property.blocktypes.Count);
+		Assert.Equal(28, cube.property.blocktyperands.Count);
+	}
+
+	[Fact]
+	public void custom_pieces_and_rules_change_only_in_custom()
+	{
+		using var game = new Game();
+		game.ToSelect();
+		game.Run("click o", "click rotatedir", "click direction");
+		Assert.Equal(7, cube.property.blocktypes.Count);
+		Assert.Equal(0, cube.property.direction);
+		game.Run("click custom");
+		Assert.Empty(cube.property.blocktypes);
+		Assert.Contains("sound: button2", game.Run("click o", "click dot", "click dot"));
+		Assert.Equal(new[] { 11 }, cube.property.blocktypes);
+		game.Run("click rotatedir", "click direction", "click riseline", "click changetype");
+		Assert.Equal((1, 1, 30, 1), (cube.property.rotateDir, cube.property.direction, cube.property.riselinetime, cube.property.changetype));
+		string[] signs = { "rotatedir", "direction", "riseline", "changetype" };
+		Assert.Equal(new[] { "anticlockwise", "up", "rise", "transform" }, signs.Select(s => GameObject.Find(s).GetComponent<SpriteRenderer>().sprite.name));
+	}
+
+	[Fact]
+	public void difficulty_picks_the_level_table()
+	{
+		using var game = new Game();
+		game.ToSelect();
+		game.Run("click speed3");
+		Assert.Equal(2, tetris.curDifficult);
+		game.Run("click feature2");
+		Assert.Equal(101, tetris.curDifficult);
+		Assert.Equal(GameObject.Find("feature2").transform.position.x, GameObject.Find("levelframe").transform.position.x);
+		game.Run("click next", "click start", "wait 4.2");
+		Assert.Equal(levelclass.featurelevel2.Length, game.Board.levelist.Count);
+		Assert.Equal(10, game.Board.curLayerUnder);
+	}
+
+	[Fact]
+	public void style_page_opens_goes_back_and_home_returns_to_the_title()
+	{
+		using var game = new Game();
+		game.ToSelect();
+		Assert.Contains("sound: button4", game.Run("click next"));
+		Assert.NotNull(GameObject.Find("start"));
+		Assert.Null(GameObject.Find("custom"));
+		Assert.Equal(1, tetris.curStyle);
+		game.Run("click pencil");
+		Assert.Equal(3, tetris.curStyle);
+		Assert.Contains("sound: button3", game.Run("click back"));
+		Assert.NotNull(GameObject.Find("custom"));
+		Assert.Null(GameObject.Find("start"));
+		Assert.Contains("scene: begin", game.Run("click home", "wait 1"));
+	}
+
+	[Theory]
+	[InlineData("gameboy", typeof(cube_gameboy))]
+	[InlineData("model", typeof(cube_model))]
+	[InlineData("light", typeof(cube))]
+	[InlineData("pencil", typeof(cube))]
+	[InlineData("trapezoid", typeof(cube_trapezoid))]
+	public void start_loads_the_chosen_look(string look, System.Type board)
+	{
+		using var game = new Game();
+		game.ToSelect();
+		Assert.Contains("scene: game_" + look, game.Run("click next", "click " + look, "click start", "wait 1"));
+		Assert.Equal(board, game.Board.GetType());
+	}
+}
+
+public class GameTests
+{
+	static int Blocks(string[] rows) { return rows.Sum(r => r.Count(ch => ch == '#')); }
+
+	[Fact]
+	public void play_spawns_moves_turns_drops_and_clears_for_a_score()
+	{
+		using var game = new Game();
+		game.Play("light", "custom", "i");
+		Assert.Equal(new[] { "......#..." }, game.Rows().Skip(6).Take(4).Distinct());
+		Assert.Contains("sound: move", game.Run("key LeftArrow"));
+		Assert.Equal(new[] { ".....#...." }, game.Rows().Skip(6).Take(4).Distinct());
+		Assert.Contains("sound: change", game.Run("key UpArrow"));
+		Assert.Equal("....####..", game.Rows()[7]);
+		game.Run("key UpArrow", "key Space");
+		Assert.Equal("......#...", game.Rows()[25]);
+		Assert.Equal(0, game.Board.score);
+		foreach (int col in new[] { 0, 1, 2, 3, 4, 5, 7, 8, 9 }) game.Drop(col);
+		Assert.Equal(4, game.Board.layerCount);
+		Assert.Equal(580, game.Board.score);
+		Assert.Equal(0, Blocks(game.Rows().Skip(10).ToArray()));
+		Assert.Contains("580", game.Screen.Split('\n')[4]);
+	}
+
+	[Fact]
+	public void hold_stores_the_piece_and_a_second_hold_swaps_it_back()
+	{
+		using var game = new Game(3);
+		game.Play("light");
+		string[] Piece() { return game.Rows().Where(r => r.Contains('#')).ToArray(); }
+		string[] first = Piece();
+		game.Run("key LeftControl");
+		Assert.NotEqual(first, Piece());
+		Assert.Equal(4, GameObject.Find("hold").GetComponentsInChildren<SpriteRenderer>().Length);
+		game.Run("key LeftControl");
+		Assert.Equal(first, Piece());
+		Assert.DoesNotContain("exception", game.Output);
+	}
+
+	[Theory]
+	[InlineData(0, new[] { "swipe 0 0 -1 0" }, new[] { "tap 0 0" }, new[] { "swipe 0 0 0 -5" })]
+	[InlineData(1, new[] { "tap left" }, new[] { "tap change" }, new[] { "press down", "wait 0.5", "release" })]
+	[InlineData(2, new[] { "tap -2 3" }, new[] { "tap change1" }, new[] { "press screendown", "wait 0.5", "release" })]
+	public void each_control_scheme_moves_turns_and_speeds_up(int scheme, string[] left, string[] turn, string[] down)
+	{
+		using var game = new Game();
+		game.Play("light", "custom", "i");
+		game.Run("tap pause", "wait 0.1", "tap " + new[] { "touch", "button", "split" }[scheme], "tap resume", "wait 3.6");
+		Assert.Equal(scheme, tetris.data.curOp);
+		int before = game.Rows().Select(r => r.IndexOf('#')).Max();
+		game.Run(left);
+		Assert.True(game.Rows().Select(r => r.IndexOf('#')).Max() < before);
+		game.Run(turn);
+		Assert.Contains("####", string.Concat(game.Rows()));
+		int height = System.Array.FindIndex(game.Rows(), r => r.Contains('#'));
+		Assert.Contains("sound: move", game.Run(down));
+		Assert.True(System.Array.FindIndex(game.Rows(), r => r.Contains('#')) >= height + (scheme == 0 ? 1 : 3));
 	}
 }
