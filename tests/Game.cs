@@ -84,4 +84,18 @@ public sealed class Game : IDisposable
 		Run(Enumerable.Repeat("key LeftArrow", 10).Concat(Enumerable.Repeat("key RightArrow", col)).ToArray());
 		return Run("key Space");
 	}
+
+	// O pieces at columns 8, 6, 4, 2 and 0: two full rows.
+	public string ClearTwo()
+	{
+		return string.Concat(new[] { 8, 6, 4, 2, 0 }.Select(Drop));
+	}
+
+	// Drops pieces in the middle until the board overflows, then waits for the game-over panel.
+	public string TopOut()
+	{
+		string said = "";
+		for (int i = 0; i < 30 && Board.state_cube != cube.CUBESTATE.CS_OVER; i++) said += Run("key Space", "wait 0.1");
+		return said + Run("wait 3");
+	}
 }

@@ -169,3 +169,81 @@ public class GameTests
 		Assert.True(System.Array.FindIndex(game.Rows(), r => r.Contains('#')) >= height + (scheme == 0 ? 1 : 3));
 	}
 }
+
+public class FeatureTests
+{
+	// The board's blocks drawn below a height.
+	static int Shown(float below)
+	{
+		Transform board = GameObject.Find("cube").transform;
+		return Object.FindObjectsOfType<SpriteRenderer>().Count(s => s.transform.parent == board && s.transform.position.y < below && s.material.color.a > 0);
+	}
+
+	// A level's feature, reached by clearing two rows when the lines counted stand just below it.
+	[Theory]
+	[InlineData("feature1", 4, "rise")]
+	[InlineData("feature4", 50, "invisible")]
+	[InlineData("feature4", 725, "disappear")]
+	[InlineData("feature2", 93, "flip")]
+	public void level_features_start_at_their_level(string difficulty, int lines, string feature)
+	{
+		using var game = new Game();
+		game.Play("light", "custom", "o", difficulty);
+		game.Board.layerCount = lines;
+		if (difficulty != "feature4") game.Drop(8);
+		game.ClearTwo();
+		Assert.Contains("sound: levelup", game.Run("wait 2.1"));
+		switch (feature)
+		{
+			case "rise":
+				Assert.Equal(1, game.Board.curLevel);
+				Assert.Equal("........##", game.Rows()[25]);
+				game.Run("wait 46");
+				Assert.Matches("^(?=.*#)(?=.*\\.).{10}$", game.Rows()[25]);
+				Assert.Equal("........##", game.Rows()[24]);
+				break;
+			case "invisible":
+				Assert.True(cube.property.bInvisible);
+				game.Run("wait 3");
+				Assert.True(string.Concat(game.Rows()).Count(c => c == '#') > 4);
+				Assert.True(Shown(9) <= 4);
+				break;
+			case "disappear":
+				Assert.Equal(30, cube.property.disappearTime);
+				game.Run("wait 2");
+				Assert.Contains('#', game.Rows()[25]);
+				Assert.Equal(0, Shown(-6));
+				string Count() { return string.Concat(GameObject.Find("disappear").GetComponentsInChildren<SpriteRenderer>().Reverse().Select(r => r.sprite.name)); }
+				int left = game.Board.curDisppearTime;
+				Assert.Equal(left.ToString(), Count());
+				game.Run("wait 3");
+				Assert.Equal((left - 3).ToString(), Count());
+				break;
+			case "flip":
+				Assert.Equal(1, cube.property.direction);
+				Assert.Equal("........##", game.Rows()[0]);
+				Assert.True(Object.FindObjectsOfType<SpriteRenderer>().Where(s => s.sprite.name == "#").Max(s => s.transform.position.y) > 6);
+				break;
+		}
+	}
+
+	[Theory]
+	[InlineData("gameboy", true)]
+	[InlineData("model", true)]
+	[InlineData("light", false)]
+	[InlineData("pencil", false)]
+	[InlineData("trapezoid", true)]
+	public void each_look_clears_its_rows(string look, bool animated)
+	{
+		using var game = new Game();
+		game.Play(look, "custom", "o");
+		string said = game.ClearTwo();
+		Assert.Equal(animated, said.Contains("sound: elim"));
+		Assert.Equal(animated, Shown(-5.5f) >= 16);
+		if (look == "trapezoid") Assert.Contains(Object.FindObjectsOfType<SpriteRenderer>(), s => s.transform.position.x < -3.2f);
+		game.Run("wait 0.6");
+		Assert.Equal(0, Shown(-5.5f));
+		Assert.Equal(2, game.Board.layerCount);
+		Assert.DoesNotContain("exception", game.Output);
+	}
+}
