@@ -247,3 +247,122 @@ public class FeatureTests
 		Assert.DoesNotContain("exception", game.Output);
 	}
 }
+
+public class PanelTests
+{
+	[Fact]
+	public void pause_stops_the_game_and_settings_apply()
+	{
+		using var game = new Game();
+		game.Play("light", "custom", "i");
+		string[] paused = game.Rows();
+		Assert.Contains("sound: button1", game.Run("tap pause", "wait 2"));
+		Assert.Equal(paused, game.Rows());
+		Assert.True(GameObject.Find("Main Camera").GetComponent<UnityStandardAssets.ImageEffects.BlurOptimized>().enabled);
+		Assert.Contains("music: stop music_game_light", game.Run("tap musicoff"));
+		Assert.False(tetris.data.musicOn);
+		Assert.Contains("music: play music_game_light", game.Run("tap music1"));
+		game.Run("tap button");
+		Assert.Equal(1, tetris.data.curOp);
+		Assert.True(GameObject.Find("left").activeInHierarchy);
+		game.Run("swipe buttonpos 1.6 0");
+		Assert.Equal(2f, tetris.data.curBtnPos, 3);
+		Assert.Equal(2f, GameObject.Find("left").transform.position.y, 3);
+		game.Run("tap ccw");
+		Assert.Equal(1, cube.property.rotateDir);
+		Assert.Equal(GameObject.Find("ccw").transform.position.x, GameObject.Find("dir frame").transform.position.x);
+		string resumed = game.Run("tap resume", "wait 3");
+		Assert.Contains("sound: button2", resumed);
+		Assert.Equal(3, resumed.Split("sound: button4").Length - 1);
+		Assert.Equal(paused, game.Rows());
+		game.Run("wait 1.5");
+		Assert.NotEqual(paused, game.Rows());
+		Assert.Contains("scene: begin", game.Run("tap pause", "wait 0.1", "tap end", "wait 1"));
+	}
+
+	[Fact]
+	public void game_over_saves_the_best_and_shows_the_panel()
+	{
+		using var game = new Game();
+		game.Play("light", "custom", "o");
+		game.ClearTwo();
+		string over = game.TopOut();
+		Assert.Equal(cube.CUBESTATE.CS_OVER, game.Board.state_cube);
+		Assert.Contains("sound: gameover", over);
+		Assert.Equal(174, tetris.data.highScore_custom);
+		Assert.Contains("\"highScore_custom\":174", System.IO.File.ReadAllText(System.IO.Path.Combine(game.folder, "profile")));
+		Assert.NotNull(GameObject.Find("gameover"));
+		Assert.NotNull(GameObject.Find("new record"));
+		Assert.Equal("000174", string.Concat(GameObject.Find("gameover").GetComponentsInChildren<SpriteRenderer>().Where(s => s.transform.position.y == 5 && s.gameObject.name.StartsWith("digit")).Reverse().Select(s => s.sprite.name)));
+		Assert.Contains("scene: begin", game.Run("tap end", "wait 1"));
+	}
+}
+
+public class ServiceTests
+{
+	[Fact]
+	public void save_file_keeps_settings_and_best_across_launches()
+	{
+		string folder;
+		using (var first = new Game())
+		{
+			first.Play("light", "custom", "o");
+			first.Run("tap pause", "wait 0.1", "tap split", "swipe screenpos 2 0", "tap musicoff", "tap resume", "wait 3.6");
+			first.ClearTwo();
+			first.TopOut();
+			folder = first.folder;
+		}
+		using var game = new Game(2, folder);
+		Assert.Equal((2, 1.8, false, 174), (tetris.data.curOp, System.Math.Round(tetris.data.curScnPos, 3), tetris.data.musicOn, tetris.data.highScore_custom));
+		game.Play("light", "custom");
+		Assert.Equal(1.8f, GameObject.Find("screendown").transform.position.y, 3);
+		Assert.Equal("174", string.Concat(GameObject.Find("highscore").GetComponentsInChildren<SpriteRenderer>().Reverse().Select(s => s.sprite.name)).Trim());
+		Assert.DoesNotContain("music: play", game.Output);
+	}
+
+	[Fact]
+	public void sound_follows_the_game()
+	{
+		using var game = new Game();
+		game.Play("gameboy", "custom", "o");
+		string started = game.Output.Substring(game.Output.IndexOf("scene: game_gameboy"));
+		Assert.Matches("sound: button4\n(.*\n)*sound: button4\n(.*\n)*sound: button4\n(.*\n)*sound: button5\n(.*\n)*music: play music_game_gameboy", started);
+		Assert.Contains("sound: move", game.Run("key LeftArrow"));
+		Assert.Contains("sound: change", game.Run("key UpArrow"));
+		string cleared = game.ClearTwo();
+		Assert.Contains("sound: down\n", cleared);
+		Assert.Contains("sound: elim\n", cleared);
+		string over = game.TopOut();
+		Assert.True(over.IndexOf("sound: gameover") < over.IndexOf("music: stop music_game_gameboy"));
+		Assert.True(GameObject.Find("music").GetComponent<AudioSource>().volume <= 0);
+	}
+
+	[Fact]
+	public void ads_show_a_banner_and_one_interstitial_at_game_over()
+	{
+		using var game = new Game();
+		game.ToSelect();
+		Assert.Contains("ad: banner ca-app-pub-XXXXXXXXXXXXXXXX/XXXXXXXXXX hidden\nscene: select", game.Output);
+		Assert.Contains("ad: banner ca-app-pub-XXXXXXXXXXXXXXXX/XXXXXXXXXX shown", game.Run("click next", "click start", "wait 1"));
+		string over = game.Run("wait 3.5") + game.TopOut();
+		Assert.Single(over.Split('\n'), l => l == "ad: interstitial ca-app-pub-XXXXXXXXXXXXXXXX/YYYYYYYYYY shown");
+	}
+
+	[Fact]
+	public void game_center_gets_a_new_best_only()
+	{
+		string folder;
+		using (var first = new Game())
+		{
+			Assert.Contains("gamecenter: signed in", first.Run("wait 0.1"));
+			first.Play("light", "custom", "o");
+			first.ClearTwo();
+			Assert.Contains("gamecenter: score 174 to grp.cg_tetris_custom", first.TopOut());
+			folder = first.folder;
+		}
+		using var game = new Game(1, folder);
+		game.Play("light", "custom", "o");
+		Assert.DoesNotContain("gamecenter: score", game.TopOut());
+		Assert.Null(GameObject.Find("new record"));
+	}
+}
