@@ -58,6 +58,13 @@ public sealed class Game : IDisposable
 
 	public string Screen { get { return Host.Screen(); } }
 
+	// A touch that ends at a screen pixel this frame.
+	public void Tap(Vector2 pixel)
+	{
+		Input.touches.Add(new Touch { phase = TouchPhase.Ended, position = pixel });
+		host.Frames(1);
+	}
+
 	public cube Board { get { return GameObject.Find("cube")?.GetComponent<cube>(); } }
 
 	// The title, a tap on the start text, then the select screen.
@@ -85,10 +92,10 @@ public sealed class Game : IDisposable
 		return Run("key Space");
 	}
 
-	// O pieces at columns 8, 6, 4, 2 and 0: two full rows.
-	public string ClearTwo()
+	// O pieces at columns 8, 6, 4, 2 and 0: two full rows; gap waits for each next piece.
+	public string ClearTwo(float gap = 0)
 	{
-		return string.Concat(new[] { 8, 6, 4, 2, 0 }.Select(Drop));
+		return string.Concat(new[] { 8, 6, 4, 2, 0 }.Select(c => (c < 8 && gap > 0 ? Run("wait " + gap) : "") + Drop(c)));
 	}
 
 	// Drops pieces in the middle until the board overflows, then waits for the game-over panel.
