@@ -29,7 +29,6 @@ namespace UnityEngine
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
 		public override bool Equals(object o) { return o is Object ob ? this == ob : o == null && destroyed; }
 		public override int GetHashCode() { return id; }
-		public override string ToString() { return name; }
 
 		// Takes effect at the end of the frame; null is ignored.
 		public static void Destroy(Object obj)
@@ -286,7 +285,6 @@ namespace UnityEngine
 		{
 			Time.deltaTime = deltaTime;
 			now += deltaTime;
-			Time.time = (float)now;
 
 			while (true)
 			{
@@ -342,7 +340,6 @@ namespace UnityEngine
 			invokes.Clear();
 			pendingScene = null;
 			now = 0;
-			Time.time = 0;
 			Input.EndFrame();
 		}
 
@@ -500,14 +497,12 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float deltaTime { get; internal set; }
-		public static float time { get; internal set; }
 	}
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
 	public struct Touch
 	{
-		public int fingerId { get; set; }
 		public TouchPhase phase { get; set; }
 		public Vector2 position { get; set; }
 		public Vector2 deltaPosition { get; set; }
@@ -564,7 +559,6 @@ namespace UnityEngine
 		public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
 		public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
 		public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
-		public override string ToString() { return "(" + x + ", " + y + ")"; }
 	}
 
 	public struct Vector3
@@ -584,7 +578,6 @@ namespace UnityEngine
 			float m = d.magnitude;
 			return m <= maxDistanceDelta || m == 0 ? target : current + d * (maxDistanceDelta / m);
 		}
-		public override string ToString() { return "(" + x + ", " + y + ", " + z + ")"; }
 	}
 
 	public struct Color
@@ -647,7 +640,6 @@ namespace UnityEngine
 	public sealed class Camera : Behaviour
 	{
 		float? fixedAspect;
-		public bool orthographic = true;
 		public float orthographicSize = 5;
 		public int pixelWidth { get; set; } = 750;
 		public int pixelHeight { get; set; } = 1334;
