@@ -152,7 +152,6 @@ namespace UnityEngine
 
 	public class Component : Object
 	{
-		internal int order;
 		public GameObject gameObject { get; internal set; }
 		public Transform transform { get { return gameObject.transform; } }
 		internal bool live { get { return !destroyed && gameObject != null && !gameObject.destroyed; } }
@@ -251,7 +250,6 @@ namespace UnityEngine
 		internal static List<Object> destroyQueue = new List<Object>();
 		internal static List<Invocation> invokes = new List<Invocation>();
 		internal static string pendingScene;
-		static int order;
 		static long invokeSeq;
 		static double now;
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
@@ -345,7 +343,6 @@ namespace UnityEngine
 
 		internal static void Add(Component c)
 		{
-			c.order = ++order;
 			components.Add(c);
 			if (c is MonoBehaviour mb) pendingStart.Add(mb);
 			if (c is Behaviour b && c.gameObject.activeInHierarchy) b.Activated(true);
