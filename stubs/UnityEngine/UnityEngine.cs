@@ -39,21 +39,20 @@ namespace UnityEngine
 
 		public static void DontDestroyOnLoad(Object obj)
 		{
-			GameObject go = obj as GameObject ?? (obj as Component)?.gameObject;
-			if (go != null) go.transform.root.gameObject.keep = true;
+			((GameObject)obj).transform.root.gameObject.keep = true;
 		}
 
 		// Copies the object with its components and children; the copy is active and in the scene.
 		public static T Instantiate<T>(T original) where T : Object
 		{
-			GameObject src = original as GameObject ?? (original as Component).gameObject;
+			var src = (GameObject)(Object)original;
 			var map = new Dictionary<Object, Object>();
 			GameObject copy = Engine.CloneTree(src, null, map);
 			copy.name = src.name + "(Clone)";
 			copy.active = true;
 			Engine.Remap(copy, map);
 			Engine.Register(copy);
-			return original is GameObject ? (T)(Object)copy : (T)map[original];
+			return (T)(Object)copy;
 		}
 
 		// Active, enabled components in the scene, in creation order.
