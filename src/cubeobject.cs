@@ -64,6 +64,7 @@ public class cubeobject : MonoBehaviour
     {
         num_row = ob.num_row;
         num_col = ob.num_col;
+        centerPos = ob.centerPos;
         for(int i=0;i<ob.num_row;i++)
         {
             matrix.Add(new List<int>());

@@ -67,6 +67,9 @@ public class select_mode : MonoBehaviour {
 	//初始化　类型
 	private void initmode() {
 
+		// modelist is static: empty its lists so that each visit adds every piece once.
+		foreach (tetris.sCubeProperty p in modelist) { p.blocktypes.Clear (); p.blocktyperands.Clear (); }
+
 		//classic
 		modemap.Add (tetris.ModeIndex.MI_CLASSIC, 0);
 
@@ -144,7 +147,7 @@ public class select_mode : MonoBehaviour {
 	    modeframeObj.transform.position = obj[index].transform.position;
         
         //设置
-        if (Application.systemLanguage == SystemLanguage.Chinese)
+        if (Application.systemLanguage == SystemLanguage.ChineseSimplified)
         {
             // The sprite arrays may be shorter than the mode count; a missing entry leaves the old
             // text shown.
