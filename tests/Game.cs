@@ -6,13 +6,14 @@ using UnityEngine;
 
 // Starts the program as a player does, through the host, after a fresh start of the player: the
 // scripts' static state is set back as Unity's domain reload would, and the save folder is new
-// unless a test hands one on.
+// unless a test hands one on, as to a second launch while the first game is still held.
 public sealed class Game : IDisposable
 {
 	readonly Host host = new Host();
 	readonly StringWriter output = new StringWriter();
 	readonly TextWriter console = Console.Out;
 	public readonly string folder;
+	readonly bool made;
 
 	public Game(int seed = 1, string folder = null)
 	{
@@ -32,6 +33,7 @@ public sealed class Game : IDisposable
 		foreach (string f in new[] { "btouching", "bmoving", "bdowning" }) Static(typeof(tetrisTouch), f, false);
 		beginState.state = beginState.eBEGINSTATE.BS_NORMAL;
 		Static(typeof(Social), "user", Activator.CreateInstance(typeof(Social).Assembly.GetType("UnityEngine.SocialPlatforms.LocalUser")));
+		made = folder == null;
 		this.folder = folder ?? Directory.CreateTempSubdirectory("blocks").FullName;
 		Application.persistentDataPath = this.folder;
 		UnityEngine.Random.InitState(seed);
@@ -39,7 +41,12 @@ public sealed class Game : IDisposable
 		host.Start();
 	}
 
-	public void Dispose() { Console.SetOut(console); }
+	// A folder that this game made goes with it; one handed on stays for the game that made it.
+	public void Dispose()
+	{
+		Console.SetOut(console);
+		if (made) Directory.Delete(folder, true);
+	}
 
 	static void Static(Type type, string field, object value)
 	{

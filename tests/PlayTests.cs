@@ -93,6 +93,26 @@ public class PlayTests
 		Assert.NotNull(GameObject.Find("custom"));
 		Assert.Null(GameObject.Find("start"));
 		Assert.Contains("scene: begin", game.Run("click home", "wait 1"));
+		game.ToSelect();
+		Assert.Contains("scene: game_", game.Run("click next", "click start", "wait 1"));
+		Assert.Equal(new[] { 11, 12, 13, 14, 15, 16, 17 }, cube.property.blocktypes);
+	}
+
+	[Fact]
+	public void chinese_system_shows_the_cn_labels()
+	{
+		var culture = System.Globalization.CultureInfo.CurrentUICulture;
+		System.Globalization.CultureInfo.CurrentUICulture = new System.Globalization.CultureInfo("zh-CN");
+		try
+		{
+			using var game = new Game();
+			game.Run("wait 0.1");
+			Assert.Equal("cn touchstart", GameObject.Find("touchstart").GetComponent<SpriteRenderer>().sprite.name);
+			game.ToSelect();
+			game.Run("click five");
+			Assert.Equal("cn five", GameObject.Find("modetext").GetComponent<SpriteRenderer>().sprite.name);
+		}
+		finally { System.Globalization.CultureInfo.CurrentUICulture = culture; }
 	}
 
 	[Theory]
@@ -140,10 +160,14 @@ public class GameTests
 		using var game = new Game(3);
 		game.Play("light");
 		string[] Piece() { return game.Rows().Where(r => r.Contains('#')).ToArray(); }
+		// The blocks of a box's piece, as offsets from the box.
+		string Drawn(string box) { var b = GameObject.Find(box).transform; return string.Join(" ", b.GetComponentsInChildren<SpriteRenderer>().Select(r => { Vector3 d = r.transform.position - b.position; return $"{d.x:0.00},{d.y:0.00}"; })); }
+		string queued = Drawn("item0");
+		game.Run("key Space");
 		string[] first = Piece();
 		game.Run("key LeftControl");
 		Assert.NotEqual(first, Piece());
-		Assert.Equal(4, GameObject.Find("hold").GetComponentsInChildren<SpriteRenderer>().Length);
+		Assert.Equal(queued, Drawn("hold"));
 		game.Run("key LeftControl");
 		Assert.Equal(first, Piece());
 		Assert.DoesNotContain("exception", game.Output);
@@ -303,16 +327,12 @@ public class ServiceTests
 	[Fact]
 	public void save_file_keeps_settings_and_best_across_launches()
 	{
-		string folder;
-		using (var first = new Game())
-		{
-			first.Play("light", "custom", "o");
-			first.Run("tap pause", "wait 0.1", "tap split", "swipe screenpos 2 0", "tap musicoff", "tap resume", "wait 3.6");
-			first.ClearTwo();
-			first.TopOut();
-			folder = first.folder;
-		}
-		using var game = new Game(2, folder);
+		using var first = new Game();
+		first.Play("light", "custom", "o");
+		first.Run("tap pause", "wait 0.1", "tap split", "swipe screenpos 2 0", "tap musicoff", "tap resume", "wait 3.6");
+		first.ClearTwo();
+		first.TopOut();
+		using var game = new Game(2, first.folder);
 		Assert.Equal((2, 1.8, false, 174), (tetris.data.curOp, System.Math.Round(tetris.data.curScnPos, 3), tetris.data.musicOn, tetris.data.highScore_custom));
 		game.Play("light", "custom");
 		Assert.Equal(1.8f, GameObject.Find("screendown").transform.position.y, 3);
@@ -351,16 +371,12 @@ public class ServiceTests
 	[Fact]
 	public void game_center_gets_a_new_best_only()
 	{
-		string folder;
-		using (var first = new Game())
-		{
-			Assert.Contains("gamecenter: signed in", first.Run("wait 0.1"));
-			first.Play("light", "custom", "o");
-			first.ClearTwo();
-			Assert.Contains("gamecenter: score 174 to grp.cg_tetris_custom", first.TopOut());
-			folder = first.folder;
-		}
-		using var game = new Game(1, folder);
+		using var first = new Game();
+		Assert.Contains("gamecenter: signed in", first.Run("wait 0.1"));
+		first.Play("light", "custom", "o");
+		first.ClearTwo();
+		Assert.Contains("gamecenter: score 174 to grp.cg_tetris_custom", first.TopOut());
+		using var game = new Game(1, first.folder);
 		game.Play("light", "custom", "o");
 		Assert.DoesNotContain("gamecenter: score", game.TopOut());
 		Assert.Null(GameObject.Find("new record"));

@@ -178,13 +178,10 @@ public class RuleTests
 	[Fact]
 	public void save_file_checksum_rejects_a_changed_file_and_an_empty_one_gives_defaults()
 	{
-		string folder;
-		using (var game = new Game())
-		{
-			game.Play("light");
-			game.Run("tap pause", "wait 0.1", "tap split", "swipe sensitivity 1 1.5", "tap musicoff");
-			folder = game.folder;
-		}
+		using var first = new Game();
+		first.Play("light");
+		first.Run("tap pause", "wait 0.1", "tap split", "swipe sensitivity 1 1.5", "tap musicoff");
+		string folder = first.folder;
 		string profile = Path.Combine(folder, "profile");
 		using (new Game(1, folder))
 		{
