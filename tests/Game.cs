@@ -27,7 +27,6 @@ public sealed class Game : IDisposable
 		cube.property = new tetris.sCubeProperty();
 		cubeobject.seltypelist.Clear();
 		cubeobject.selrandomlist.Clear();
-		Static(typeof(select_mode), "modelist", Enumerable.Range(0, 5).Select(i => new tetris.sCubeProperty()).ToArray());
 		foreach (string f in new[] { "bannerView_up", "bannerView_down", "interstitial" }) Static(typeof(AdsManager), f, null);
 		Static(typeof(GameCenter), "gcp", null);
 		foreach (string f in new[] { "btouching", "bmoving", "bdowning" }) Static(typeof(tetrisTouch), f, false);
