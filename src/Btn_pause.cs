@@ -36,9 +36,9 @@ public class Btn_pause : MonoBehaviour {
             }
         }
 
-        // Mouse release covers the editor and desktop; unlike touch it does not set the shared
-        // handled flag.
-        if (Input.GetMouseButtonUp(0) && tetris.touchMouseRect(gameObject, 1f, 1f))
+        // Mouse release covers the editor and desktop when there is no touch; unlike touch it does
+        // not set the shared handled flag.
+        else if (Input.GetMouseButtonUp(0) && tetris.touchMouseRect(gameObject, 1f, 1f))
         {
             cubeSc.pauseCube();
             setObj.SetActive(true);

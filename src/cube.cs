@@ -12,8 +12,7 @@ public class cube : MonoBehaviour
 {
     /// <summary>
     /// Base points by the number of rows cleared at once: index 0 is one row, index 3 is four rows.
-    /// calScore reads basescore_list[count - 1], so clearing more than four rows at once would
-    /// index past the end.
+    /// calScore reads basescore_list[count - 1]; more than four rows at once score as four.
     /// </summary>
     public int[] basescore_list = new int[4] { 100, 300, 700, 1000 };
 
@@ -462,6 +461,7 @@ public class cube : MonoBehaviour
     //生成一个用于变化的方块
     private bool makeObject_change()
     {
+        cubeobject oldObj = curObj;
         clearObject();  //清除当前方块
         curObj = new cubeobject();
         curObj.getRandomObj(blockObjs.Count);
@@ -469,8 +469,12 @@ public class cube : MonoBehaviour
         //判断是否能成功加载
         if (false == fillObject())
         {
+            // The new piece does not fit here, so the old one is put back.
+            curObj = oldObj;
+            fillObject();
             return false;
         }
+        ghoston = curObj.matrix.Count == 1;
         if (makeObjEvent != null)
         {
             makeObjEvent();
@@ -480,14 +484,19 @@ public class cube : MonoBehaviour
     //生成固定方块
     public bool makeObject_fix(cubeobject co)
     {
+        cubeobject oldObj = curObj;
         clearObject();  //清除当前方块
         curObj = new cubeobject(co);
 
         //判断是否能成功加载
         if (false == fillObject())
         {
+            // The new piece does not fit here, so the old one is put back.
+            curObj = oldObj;
+            fillObject();
             return false;
         }
+        ghoston = curObj.matrix.Count == 1;
 
         if (makeObjEvent != null)
         {
@@ -554,12 +563,24 @@ public class cube : MonoBehaviour
                 if (objpos.x < 0
                     || objpos.x >= num_row)
                 {
-                    // The overlap checks run at the unshifted position, before the wall shift is
-                    // applied below.
                     return false;      //返回错误类型
                 }
+            }
+        }
+
+        // Settled blocks are checked where the wall shift puts the piece.
+        for (int i = 0; i < curObj.num_row; i++)
+        {
+            for (int j = 0; j < curObj.num_col; j++)
+            {
+                if (curObj.matrix[i][j] == 0)
+                {
+                    continue;
+                }
+                Vector3 objpos = new Vector3(cubeObjPos.x + i, cubeObjPos.y + cubeobj_off_row + j);
                 //容器中方块已存在
-                if (null != matrix[(int)objpos.x, (int)objpos.y])
+                if (objpos.x >= 0 && objpos.x < num_row
+                    && null != matrix[(int)objpos.x, (int)objpos.y])
                 {
                     return false;
                 }
@@ -648,7 +669,7 @@ public class cube : MonoBehaviour
         }
         int score = 0;
         //按照消除行数计算得分
-        score += basescore_list[elimlist.Count - 1];
+        score += basescore_list[Math.Min(elimlist.Count, basescore_list.Length) - 1];
 
         float blockKindParam=1;
         if(property.blocktypes.Count<7)
@@ -1640,7 +1661,7 @@ public class cube : MonoBehaviour
             {
                 for (int i = 0; i < curTopRow; i++)
                 {
-                    int random = UnityEngine.Random.Range(0, 2);
+                    int random = UnityEngine.Random.Range(0, num_col);
                     if (random > 1)
                     {
                         int index =  UnityEngine.Random.Range(0, blockObjs.Count);
@@ -1652,7 +1673,7 @@ public class cube : MonoBehaviour
             {
                 for (int i = num_row - 1; i >= curTopRow; i--)
                 {
-                    int random = UnityEngine.Random.Range(0, 2);
+                    int random = UnityEngine.Random.Range(0, num_col);
                     if (random > 1)
                     {
                         int index = UnityEngine.Random.Range(0, blockObjs.Count);
@@ -1700,9 +1721,7 @@ public class cube : MonoBehaviour
                 continue;
             }
             int blockIndex = UnityEngine.Random.Range(0, blockObjs.Count);
-            GameObject obj = GameObject.Instantiate(blockObjs[blockIndex]); //获取方块
-            obj.transform.position = matrixPoss[0, i];
-            matrix[0, i] = obj;
+            fillBlock(new Vector3(0, i), blockIndex);
         }
         // The falling piece's blocks moved up with the grid, so its position follows. movedown
         // then lets it fall back one row if there is room.
@@ -1736,17 +1755,21 @@ public class cube : MonoBehaviour
             }
         }
 
+        // One column stays empty, as in upriseline, so the new row is never full.
+        int noblock = UnityEngine.Random.Range(0, num_col);
         for (int i = 0; i < num_col; i++)
         {
+            if (noblock == i)
+            {
+                continue;
+            }
             int index = UnityEngine.Random.Range(0, 100);
             if (index > 80)
             {
                 continue;
             }
             int blockIndex = UnityEngine.Random.Range(0, blockObjs.Count);
-            GameObject obj = GameObject.Instantiate(blockObjs[blockIndex]); //获取方块
-            obj.transform.position = matrixPoss[num_row-1, i];
-            matrix[num_row - 1, i] = obj;
+            fillBlock(new Vector3(num_row - 1, i), blockIndex);
         }
         cubeObjPos.x--;
         this.moveup();
@@ -2367,10 +2390,14 @@ public class cube : MonoBehaviour
     /// <summary>
     /// The first hold stores the piece and spawns from the preview queue. Later holds swap the
     /// current piece with the stored one, which spawns at the current position. There is no limit
-    /// on how often a piece can be held.
+    /// on how often a piece can be held. Only a falling piece can be held.
     /// </summary>
     public void hold()
     {
+        if (state_cube != CUBESTATE.CS_FALL)
+        {
+            return;
+        }
         if (firsthold)
         {
             //记录当前
@@ -2384,7 +2411,11 @@ public class cube : MonoBehaviour
         {
             cubeobject newcubeobj = new cubeobject(holdObj);
             holdObj = new cubeobject(curObj);
-            makeObject_fix(newcubeobj);
+            // A held piece that does not fit here stays held.
+            if (false == makeObject_fix(newcubeobj))
+            {
+                holdObj = newcubeobj;
+            }
         }
         if (holdEvent != null)
         {
@@ -2845,12 +2876,15 @@ public class cube : MonoBehaviour
         clearMatrix();
         curObj = null;
         preObjs.Clear();
-        // holdObj is set to null here, while Start creates an empty object; holding with firsthold
-        // already false would copy this null.
+        // holdObj is empty again, so the next hold is a first hold.
         holdObj = null;
+        firsthold = true;
 
         this.score = 0;
         layerCount = 0;
+        gameoverfillline = 0;
+        // -1 makes setLevel apply the first level again, even from the last one.
+        curLevel = -1;
 
         this.setLevel();
         this.makeObject_preview();

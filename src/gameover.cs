@@ -120,8 +120,9 @@ public class gameover : MonoBehaviour
                 }
             }
         }
-        // Mouse is checked too so a click works in the editor and on desktop.
-        if (Input.GetMouseButtonUp(0))
+        // Mouse is checked when there is no touch, so a click works in the editor and on desktop
+        // and a tap that also reports the mouse counts once.
+        else if (Input.GetMouseButtonUp(0))
         {
             if(tetris.touchMouseRect(endBtn, 0.5f, 0.5f))
             {

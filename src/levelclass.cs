@@ -247,7 +247,7 @@ public class levelclass : MonoBehaviour
         new sLevelStruct(67, 0.001f, 0.8f, 8, true, 0, 1),
         new sLevelStruct(69, 0.001f, 0.7f, 7, false, 45),
         new sLevelStruct(71, 0.001f, 0.6f, 6, true, 0, 1),
-        new sLevelStruct(73, 0.001f, 0.5f, 8, false, 60),
+        new sLevelStruct(73, 0.001f, 0.5f, 5, false, 60),
         new sLevelStruct(75, 0.001f, 0.4f, 4, false, -1),
     };
 

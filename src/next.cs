@@ -37,17 +37,19 @@ public class next : MonoBehaviour {
     void set(int number)
     {
         SpriteRenderer[] recoders = gameObject.GetComponentsInChildren<SpriteRenderer>();
+        bool first = true;
         for (int i = 0; i < recoders.Length; i++)
         {
             if (recoders[i].transform.parent != transform)
                 continue;
-            if (number <= 0 && i > 0)
+            if (number <= 0 && !first)
                 recoders[i].sprite = numberBG;
             else
             {
                 recoders[i].sprite = numberSprs[number % 10];
                 number = number / 10;
             }
+            first = false;
         }
     }
 }

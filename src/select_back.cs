@@ -31,9 +31,9 @@ public class select_back : MonoBehaviour {
             }
         }
 
-        // Mouse path for the editor and desktop. On devices that also report the mouse, both
-        // branches may fire on one tap.
-        if (Input.GetMouseButtonUp(0))
+        // Mouse path for the editor and desktop, read when there is no touch, so a tap that also
+        // reports the mouse counts once.
+        else if (Input.GetMouseButtonUp(0))
         {
             if (tetris.touchMouseRect(gameObject, 0.64f, 0.64f))
             {

@@ -41,10 +41,10 @@ public class select_home : MonoBehaviour {
         }
         
         //鼠标点击
-        if (Input.GetMouseButtonUp(0))
+        else if (Input.GetMouseButtonUp(0))
         {
-            // A mouse release is checked too, so this works on desktop; a touch that also fires a
-            // mouse event may trigger both paths.
+            // A mouse release is checked when there is no touch, so this works on desktop and a
+            // touch that also fires a mouse event counts once.
             if (tetris.touchMouseRect(this.gameObject, 2.0f, 0.75f))
             {
                 audiosc.playbutton3();

@@ -90,7 +90,7 @@ public class tetrisTouch : MonoBehaviour {
 		}
 
 		// At most one key branch runs per frame. LeftControl holds the piece and blocks the A
-		// checks that frame.
+		// press that frame; A's release is read whatever else was pressed.
 		if (Input.GetKeyDown (KeyCode.LeftArrow)) {
 			cubeSc.touchMoveLeft ();
 		} else if (Input.GetKeyDown (KeyCode.RightArrow)) {
@@ -105,7 +105,8 @@ public class tetrisTouch : MonoBehaviour {
 			cubeSc.hold ();
 		} else if (Input.GetKeyDown (KeyCode.A)) {
 			cubeSc.speedup ();
-		}else if (Input.GetKeyUp (KeyCode.A)) {
+		}
+		if (Input.GetKeyUp (KeyCode.A)) {
 			cubeSc.speednormal ();
 		}
 		
@@ -250,7 +251,7 @@ public class tetrisTouch : MonoBehaviour {
 
 	//触控结束  还原各种标志
 	private bool touchEnd(Touch tch){
-		if (tch.phase == TouchPhase.Ended) {
+		if (tch.phase == TouchPhase.Ended || tch.phase == TouchPhase.Canceled) {
 			btouching = false;
 			cubeSc.speednormal ();
 			moveXdelta = 0;
@@ -297,7 +298,7 @@ public class tetrisTouch : MonoBehaviour {
 					scn_right();
 					InvokeRepeating ("scn_right", firstRepeatDelta, 0.1f);
 				}
-			} else if (tch.phase == TouchPhase.Ended) {
+			} else if (tch.phase == TouchPhase.Ended || tch.phase == TouchPhase.Canceled) {
 				if (bScn_downing == true) {
 					cubeSc.speednormal ();
 					bScn_downing = false;
@@ -347,8 +348,8 @@ public class tetrisTouch : MonoBehaviour {
 				} else if (tetris.touchTouchRect (Btn_change, 1f, 1f)) {	//旋转
 					cubeSc.touchchange ();
 				}
-			} else if (tch.phase == TouchPhase.Ended) {
-				// Any release resets speed, whichever button was pressed.
+			} else if (tch.phase == TouchPhase.Ended || tch.phase == TouchPhase.Canceled) {
+				// Any release or cancel resets speed, whichever button was pressed.
 				cubeSc.speednormal ();
 				CancelInvoke ("btn_moveleft");
 				CancelInvoke ("btn_moveright");
