@@ -68,8 +68,11 @@ public sealed class Game : IDisposable
 	public void Tap(Vector2 pixel)
 	{
 		Input.touches.Add(new Touch { phase = TouchPhase.Ended, position = pixel });
-		host.Frames(1);
+		Frame();
 	}
+
+	// One frame with the input a test has set, such as two keys at once or a canceled touch.
+	public void Frame() { host.Frames(1); }
 
 	public cube Board { get { return GameObject.Find("cube")?.GetComponent<cube>(); } }
 

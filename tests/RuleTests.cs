@@ -95,6 +95,53 @@ public class RuleTests
 		Assert.Equal("#####.####", wedged[25]);
 		Assert.Contains("sound: change", game.Run("key UpArrow"));
 		Assert.Equal(wedged, game.Rows());
+		// With changetype, a new piece that does not fit on the floor leaves the old one there.
+		using var changed = new Game();
+		changed.Play("light", "custom", "i", "changetype");
+		changed.Run(Enumerable.Repeat("key DownArrow", 19).Prepend("key UpArrow").ToArray());
+		string[] lying = changed.Rows();
+		Assert.Contains("####", lying[25]);
+		Assert.Contains("sound: change", changed.Run("key UpArrow"));
+		Assert.Equal(lying, changed.Rows());
+		changed.Run("key LeftArrow");
+		Assert.DoesNotContain("exception", changed.Output);
+	}
+
+	// Hold takes only a falling piece; a held piece that does not fit where the current one stands,
+	// even once pushed off the wall, stays held; a swapped-in piece falls by its own kind's rule.
+	[Fact]
+	public void hold_takes_a_falling_piece_that_fits_and_keeps_its_own_fall()
+	{
+		using (var game = new Game())
+		{
+			game.Play("light", "custom", "i");
+			foreach (int col in Enumerable.Range(0, 10)) game.Drop(col);
+			game.Run("key LeftControl", "wait 1");
+			Assert.Equal(4, string.Concat(game.Rows()).Count(c => c == '#'));
+		}
+		using (var game = new Game())
+		{
+			game.Play("light", "custom", "i");
+			game.Run("key UpArrow", "key LeftControl");
+			game.Drop(3);
+			game.Run(Enumerable.Repeat("key LeftArrow", 10).Concat(Enumerable.Repeat("key DownArrow", 16)).Append("key LeftControl").ToArray());
+			Assert.All(game.Rows().Skip(22), r => Assert.Equal("#..#......", r));
+			Assert.DoesNotContain(0, game.Board.holdObj.matrix[2]);
+			game.Run("key RightArrow");
+			Assert.All(game.Rows().Skip(22), r => Assert.Equal(".#.#......", r));
+			Assert.DoesNotContain("exception", game.Output);
+		}
+		// Seed 19 deals I, I, I, then a dot that falls through blocks; the I swapped in for it does not.
+		using (var game = new Game(19))
+		{
+			game.Play("light", "custom", "dot", "i");
+			game.Drop(3);
+			game.Run("key UpArrow");
+			game.Drop(3);
+			game.Run("key LeftControl", "key LeftControl");
+			game.Drop(5);
+			Assert.Equal(new[] { ".....#....", ".....#....", ".....#....", ".....#....", "...####...", "...#......" }, game.Rows().Skip(17).Take(6));
+		}
 	}
 
 	[Fact]
@@ -110,6 +157,71 @@ public class RuleTests
 		Assert.Equal("....##....", game.Rows()[20]);
 		game.Run(Enumerable.Repeat("key RightArrow", 6).ToArray());
 		Assert.Equal(3, game.Rows().Count(r => r == "....#....#"));
+	}
+
+	// A held button or screen half stops repeating, and the speed-up ends, when the system cancels
+	// its touch as when it lifts; A's release ends the speed-up though another key goes down with it.
+	[Theory]
+	[InlineData("keys")]
+	[InlineData("touch")]
+	[InlineData("button")]
+	[InlineData("split")]
+	public void held_moves_and_the_speed_up_end_on_a_cancel_or_a_release(string control)
+	{
+		using var game = new Game();
+		game.Play("light", "custom", "i");
+		if (control != "keys") game.Run("tap pause", "wait 0.1", "tap " + control, "tap resume", "wait 3.6");
+		void Touch(TouchPhase phase, Vector3 at, float dy = 0)
+		{
+			Input.touches.Add(new Touch { phase = phase, position = Camera.main.WorldToScreenPoint(at), deltaPosition = new Vector2(0, dy) });
+			game.Frame();
+		}
+		int Column() { return game.Rows().Select(r => r.IndexOf('#')).Max(); }
+		int Top() { return Array.FindIndex(game.Rows(), r => r.Contains('#')); }
+		if (control == "button" || control == "split")
+		{
+			Vector3 side = control == "button" ? GameObject.Find("left").transform.position : new Vector3(-2, 3);
+			Touch(TouchPhase.Began, side);
+			game.Run("wait 0.35");
+			Touch(TouchPhase.Canceled, side);
+			int column = Column();
+			game.Run("wait 0.5");
+			Assert.Equal(column, Column());
+		}
+		if (control == "keys")
+		{
+			game.Run("keydown A");
+			Input.keysUp.Add(KeyCode.A);
+			Input.keysDown.Add(KeyCode.LeftArrow);
+			game.Frame();
+		}
+		else
+		{
+			Vector3 down = control == "touch" ? new Vector3(0, 0) : GameObject.Find(control == "button" ? "down" : "screendown").transform.position;
+			Touch(TouchPhase.Began, down);
+			if (control == "touch") Touch(TouchPhase.Moved, down, -100);
+			Touch(TouchPhase.Canceled, down);
+		}
+		int top = Top();
+		game.Run("wait 0.5");
+		Assert.InRange(Top() - top, 0, 1);
+	}
+
+	// A row rising from the top, on a board flipped to fall up, keeps an empty cell as one rising
+	// from the bottom does, so it never joins a clear of four rows as a fifth. Seed 19 draws a
+	// full row where no column is kept empty.
+	[Fact]
+	public void a_row_rising_on_a_flipped_board_keeps_a_gap()
+	{
+		using var game = new Game(19);
+		game.Play("light", "custom", "o", "feature3");
+		game.Board.layerCount = 39;
+		game.ClearTwo();
+		game.Run("wait 2.1");
+		Assert.Equal((1, 35), (cube.property.direction, cube.property.riselinetime));
+		for (int i = 0; i < 20 && game.Board.curRisetime > 4; i++) game.ClearTwo(0.6f);
+		for (int i = 0; i < 200 && game.Board.curRisetime != 0; i++) game.Run("wait 0.05");
+		Assert.Matches("^(?=.*#)(?=.*\\.).{10}$", game.Rows()[0]);
 	}
 
 	[Fact]
