@@ -71,7 +71,7 @@ public sealed class Game : IDisposable
 		Frame();
 	}
 
-	// One frame with the input a test has set, such as two keys at once or a canceled touch.
+	// One frame with the input a test has set, such as a canceled touch.
 	public void Frame() { host.Frames(1); }
 
 	public cube Board { get { return GameObject.Find("cube")?.GetComponent<cube>(); } }

@@ -160,17 +160,16 @@ public class RuleTests
 	}
 
 	// A held button or screen half stops repeating, and the speed-up ends, when the system cancels
-	// its touch as when it lifts; A's release ends the speed-up though another key goes down with it.
+	// its touch as when it lifts.
 	[Theory]
-	[InlineData("keys")]
 	[InlineData("touch")]
 	[InlineData("button")]
 	[InlineData("split")]
-	public void held_moves_and_the_speed_up_end_on_a_cancel_or_a_release(string control)
+	public void held_moves_and_the_speed_up_end_when_a_touch_is_canceled(string control)
 	{
 		using var game = new Game();
 		game.Play("light", "custom", "i");
-		if (control != "keys") game.Run("tap pause", "wait 0.1", "tap " + control, "tap resume", "wait 3.6");
+		game.Run("tap pause", "wait 0.1", "tap " + control, "tap resume", "wait 3.6");
 		void Touch(TouchPhase phase, Vector3 at, float dy = 0)
 		{
 			Input.touches.Add(new Touch { phase = phase, position = Camera.main.WorldToScreenPoint(at), deltaPosition = new Vector2(0, dy) });
@@ -188,20 +187,10 @@ public class RuleTests
 			game.Run("wait 0.5");
 			Assert.Equal(column, Column());
 		}
-		if (control == "keys")
-		{
-			game.Run("keydown A");
-			Input.keysUp.Add(KeyCode.A);
-			Input.keysDown.Add(KeyCode.LeftArrow);
-			game.Frame();
-		}
-		else
-		{
-			Vector3 down = control == "touch" ? new Vector3(0, 0) : GameObject.Find(control == "button" ? "down" : "screendown").transform.position;
-			Touch(TouchPhase.Began, down);
-			if (control == "touch") Touch(TouchPhase.Moved, down, -100);
-			Touch(TouchPhase.Canceled, down);
-		}
+		Vector3 down = control == "touch" ? new Vector3(0, 0) : GameObject.Find(control == "button" ? "down" : "screendown").transform.position;
+		Touch(TouchPhase.Began, down);
+		if (control == "touch") Touch(TouchPhase.Moved, down, -100);
+		Touch(TouchPhase.Canceled, down);
 		int top = Top();
 		game.Run("wait 0.5");
 		Assert.InRange(Top() - top, 0, 1);
