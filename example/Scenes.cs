@@ -163,7 +163,7 @@ public static class Scenes
 		sr.obj_rotateDir = Obj("rotatedir", -3, -1.5f, ruleObj, "clockwise");
 		sr.obj_direction = Obj("direction", -1, -1.5f, ruleObj, "down");
 		sr.obj_riseline = Obj("riseline", 1, -1.5f, ruleObj, "norise");
-		sr.obj_chagnetype = Obj("changetype", 3, -1.5f, ruleObj, "rotate");
+		sr.obj_changetype = Obj("changetype", 3, -1.5f, ruleObj, "rotate");
 		sr.spr_CW = S("clockwise");
 		sr.spr_CCW = S("anticlockwise");
 		sr.spr_direction_down = S("down");

@@ -32,10 +32,10 @@ public class begin_bg : MonoBehaviour {
         // A negative sorting order keeps tiles behind the rest of the title screen.
         sp.sortingOrder = -1;
 
-		Rigidbody2D bodyer = obj.AddComponent<Rigidbody2D>();
-		bodyer.gravityScale = 0;
+		Rigidbody2D body = obj.AddComponent<Rigidbody2D>();
+		body.gravityScale = 0;
 		// Gravity is off, so one small random push makes each tile drift steadily.
-		bodyer.AddForce(new Vector2(Random.Range(-5f, 5f), Random.Range(-5f, 5f)));
+		body.AddForce(new Vector2(Random.Range(-5f, 5f), Random.Range(-5f, 5f)));
         
         obj.AddComponent<begin_bg_rect>();
 

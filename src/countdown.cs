@@ -28,9 +28,9 @@ public class countdown : MonoBehaviour {
         cube cubeSc = GameObject.Find("cube").GetComponent<cube>();
         // A positive time shows the digits, -1 shows the infinity sign, and anything else hides
         // the display.
-        if (cubeSc.curDisppearTime > 0)
-            set(cubeSc.curDisppearTime);
-        else if(cubeSc.curDisppearTime == -1)
+        if (cubeSc.curDisappearTime > 0)
+            set(cubeSc.curDisappearTime);
+        else if(cubeSc.curDisappearTime == -1)
         {
             for (int i = 0; i < numberObjs.Length; i++)
             {

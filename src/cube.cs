@@ -108,7 +108,7 @@ public class cube : MonoBehaviour
     public int curLayerUnder;
 
     public int curRisetime;
-    public int curDisppearTime;
+    public int curDisappearTime;
 
     private bool levelClear;
     private int levelDir;
@@ -250,7 +250,7 @@ public class cube : MonoBehaviour
         }
         if (property.disappearTime > 0)
         {
-            curDisppearTime = property.disappearTime;
+            curDisappearTime = property.disappearTime;
             InvokeRepeating("disappeardelta", 1, 1);
         }
         if (tetris.data.musicOn)
@@ -325,10 +325,10 @@ public class cube : MonoBehaviour
         }
 
         //score
-        GameObject scoreObj1 = GameObject.Find("score");
-        if (null != scoreObj1)
+        GameObject scoreObj = GameObject.Find("score");
+        if (null != scoreObj)
         {
-            score score = scoreObj1.GetComponent<score>();
+            score score = scoreObj.GetComponent<score>();
             this.scoreEvent += score.scoreEvent;
         }
 
@@ -521,7 +521,7 @@ public class cube : MonoBehaviour
     private bool fillObject()
     {
         //判断是否合法
-        int cubeobj_off_row = 0; //预方块与容器方块的偏移值
+        int cubeobj_off_col = 0; //预方块与容器方块的偏移值
         for (int i = 0; i < curObj.num_row; i++)
         {
             for (int j = 0; j < curObj.num_col; j++)
@@ -539,9 +539,9 @@ public class cube : MonoBehaviour
                     bContinue = true;
                     // Keeps the largest push to the right. Example: a cell at column -2 pushes the
                     // piece 2 columns right.
-                    if (cubeobj_off_row >= 0 && -objpos.y > cubeobj_off_row)//获取最大偏移值
+                    if (cubeobj_off_col >= 0 && -objpos.y > cubeobj_off_col)//获取最大偏移值
                     {
-                        cubeobj_off_row = (int)-objpos.y;
+                        cubeobj_off_col = (int)-objpos.y;
                     }
                 }
                 if (objpos.y >= num_col)
@@ -550,9 +550,9 @@ public class cube : MonoBehaviour
                     // A push to the left is negative. Example: a cell at column 11 gives 10 - 11 -
                     // 1 = -2, which moves it to column 9.
                     int newy = (int)(num_col - objpos.y - 1);
-                    if (cubeobj_off_row <= 0 && newy < cubeobj_off_row)//获取最大偏移值
+                    if (cubeobj_off_col <= 0 && newy < cubeobj_off_col)//获取最大偏移值
                     {
-                        cubeobj_off_row = newy;
+                        cubeobj_off_col = newy;
                     }
                 }
                 if (bContinue)
@@ -577,7 +577,7 @@ public class cube : MonoBehaviour
                 {
                     continue;
                 }
-                Vector3 objpos = new Vector3(cubeObjPos.x + i, cubeObjPos.y + cubeobj_off_row + j);
+                Vector3 objpos = new Vector3(cubeObjPos.x + i, cubeObjPos.y + cubeobj_off_col + j);
                 //容器中方块已存在
                 if (objpos.x >= 0 && objpos.x < num_row
                     && null != matrix[(int)objpos.x, (int)objpos.y])
@@ -588,7 +588,7 @@ public class cube : MonoBehaviour
         }
 
         //调整当前方块位置
-        cubeObjPos.y += cubeobj_off_row;
+        cubeObjPos.y += cubeobj_off_col;
 
         for (int i = 0; i < curObj.num_row; i++)
         {
@@ -701,34 +701,34 @@ public class cube : MonoBehaviour
             riselineparam = 1f + (float)5 / property.riselinetime * 0.5f;
         }
         //隐形方块
-        float invisibleplaram = 1f;
+        float invisibleparam = 1f;
         if(property.bInvisible)
         {
-            invisibleplaram = 1.25f;
+            invisibleparam = 1.25f;
         }
         //方块消失
-        float disappearplaram = 1f;
+        float disappearparam = 1f;
         if(property.disappearTime!=0)
         {
             // disappearTime -1 is the always-hidden setting and gets a fixed 1.4; a countdown of n
             // seconds gives 1 + n / 200.
             if(-1==property.disappearTime)
             {
-                disappearplaram = 1.4f;
+                disappearparam = 1.4f;
             }
             else
             {
-                disappearplaram = 1f + (float)property.disappearTime/200;
+                disappearparam = 1f + (float)property.disappearTime/200;
             }
         }
         //反向
-        float reverseplaram = 1f;
+        float reverseparam = 1f;
         if(property.direction==1)
         {
-            reverseplaram = 1.6f;
+            reverseparam = 1.6f;
         }
 
-        score = (int)(score * blockKindParam * speedparam * riselineparam * invisibleplaram*disappearplaram*reverseplaram);
+        score = (int)(score * blockKindParam * speedparam * riselineparam * invisibleparam*disappearparam*reverseparam);
 
         this.score += score;
 
@@ -2239,7 +2239,7 @@ public class cube : MonoBehaviour
             curObj.clear();
             setInvisible(false);
         }
-        if ((curDisppearTime > 0) || (curDisppearTime == -1))
+        if ((curDisappearTime > 0) || (curDisappearTime == -1))
         {
             curObj.clear();
             setInvisible(true);
@@ -2572,8 +2572,8 @@ public class cube : MonoBehaviour
     /// </summary>
     private void disappeardelta()
     {
-        curDisppearTime--;
-        if (curDisppearTime <= 0)
+        curDisappearTime--;
+        if (curDisappearTime <= 0)
         {
             CancelInvoke("disappeardelta");
             setInvisible(false);
@@ -2806,7 +2806,7 @@ public class cube : MonoBehaviour
     private void levelUpImp_delay()
     {
         bool bnext = false;
-        curDisppearTime = property.disappearTime;
+        curDisappearTime = property.disappearTime;
         if (disappearEvent != null)
         {
             disappearEvent();   //更新一下，否则会直接下一个计数器

@@ -45,7 +45,7 @@ public class cube_gameboy : cube
             curObj.clear();
             setInvisible(false);
         }
-        if (curDisppearTime > 0 || curDisppearTime == -1)
+        if (curDisappearTime > 0 || curDisappearTime == -1)
         {
             curObj.clear();
             setInvisible(true);

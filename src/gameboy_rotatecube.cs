@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class gameboy_rotatecube : MonoBehaviour
 {
-    float angel = 1.0f;
+    float angle = 1.0f;
 
 	void Start () {
 		
@@ -14,11 +14,11 @@ public class gameboy_rotatecube : MonoBehaviour
         levelclass.sLevelStruct lstruct = c.levelist[c.curLevel];
         // Slower level speed values give a smaller extra angle; with speed 1 the spin is 1.01
         // degrees per frame.
-        angel = 1f + 1f / lstruct.speed * 0.01f;
+        angle = 1f + 1f / lstruct.speed * 0.01f;
     }
 
 	void Update () {
         // Rotation is per frame, so the spin rate depends on the frame rate.
-        transform.RotateAround(transform.position, new Vector3(0, 1), angel);
+        transform.RotateAround(transform.position, new Vector3(0, 1), angle);
 	}
 }

@@ -138,9 +138,9 @@ public class gameover : MonoBehaviour
         // Hides the panel at once so there are no more button taps during the fade.
         gameObject.SetActive(false);
 
-        game_trans tans = Camera.main.GetComponent<game_trans>();
+        game_trans trans = Camera.main.GetComponent<game_trans>();
         // The scene loads only once the fade-out finishes.
-        tans.end(loadscene);
+        trans.end(loadscene);
     }
 
     void loadscene()

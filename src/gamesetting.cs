@@ -342,8 +342,8 @@ public class gamesetting : MonoBehaviour {
 			// Only inside a game is the paused cube resumed; from the title scene, back just
 			// closes the panel.
 			if(setscene == eSETSCENE.SS_GAME) {
-				cube objCube1 = GameObject.Find("cube").GetComponent<cube>();
-				objCube1.continueCube(true);
+				cube objCube = GameObject.Find("cube").GetComponent<cube>();
+				objCube.continueCube(true);
 			}
 			gameObject.SetActive(false);
 			audiosc.playbutton2();

@@ -36,17 +36,17 @@ public class next : MonoBehaviour {
     /// </summary>
     void set(int number)
     {
-        SpriteRenderer[] recoders = gameObject.GetComponentsInChildren<SpriteRenderer>();
+        SpriteRenderer[] numbers = gameObject.GetComponentsInChildren<SpriteRenderer>();
         bool first = true;
-        for (int i = 0; i < recoders.Length; i++)
+        for (int i = 0; i < numbers.Length; i++)
         {
-            if (recoders[i].transform.parent != transform)
+            if (numbers[i].transform.parent != transform)
                 continue;
             if (number <= 0 && !first)
-                recoders[i].sprite = numberBG;
+                numbers[i].sprite = numberBG;
             else
             {
-                recoders[i].sprite = numberSprs[number % 10];
+                numbers[i].sprite = numberSprs[number % 10];
                 number = number / 10;
             }
             first = false;

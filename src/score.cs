@@ -18,8 +18,8 @@ public class score : MonoBehaviour {
     public void scoreEvent()
     {
         GameObject obj = GameObject.Find("cube");
-        cube cubsc = obj.GetComponent<cube>();
-        set(cubsc.score);
+        cube cubeSc = obj.GetComponent<cube>();
+        set(cubeSc.score);
     }
 
     /// <summary>
@@ -28,14 +28,14 @@ public class score : MonoBehaviour {
     /// </summary>
     void set(int number)
     {
-        SpriteRenderer[] recoders = gameObject.GetComponentsInChildren<SpriteRenderer>();
-        for (int i = 0; i < recoders.Length; i++)
+        SpriteRenderer[] numbers = gameObject.GetComponentsInChildren<SpriteRenderer>();
+        for (int i = 0; i < numbers.Length; i++)
         {
-            if (recoders[i].transform.parent != transform)
+            if (numbers[i].transform.parent != transform)
                 continue;
             if (number <= 0 && i > 0)
                 continue;
-            recoders[i].sprite = numberSprs[number % 10];
+            numbers[i].sprite = numberSprs[number % 10];
             number = number / 10;
         }
     }

@@ -12,7 +12,7 @@ public class select_rule : MonoBehaviour {
     public GameObject obj_direction;
     public GameObject obj_riseline;
 	public GameObject obj_shift;
-	public GameObject obj_chagnetype;
+	public GameObject obj_changetype;
      
     public Sprite spr_CW;
     public Sprite spr_CCW;
@@ -122,11 +122,11 @@ public class select_rule : MonoBehaviour {
         {
             if (cube.property.changetype == 0)
             {
-                obj_chagnetype.GetComponent<SpriteRenderer>().sprite = spr_rotatetype;
+                obj_changetype.GetComponent<SpriteRenderer>().sprite = spr_rotatetype;
             }
             else
             {
-                obj_chagnetype.GetComponent<SpriteRenderer>().sprite = spr_transformtype;
+                obj_changetype.GetComponent<SpriteRenderer>().sprite = spr_transformtype;
             }
         }
     }
@@ -168,7 +168,7 @@ public class select_rule : MonoBehaviour {
                 cube.property.riselinetime = 30;
             else
                 cube.property.riselinetime = 0;
-        }else if (tetris.touchMouseRect(obj_chagnetype))
+        }else if (tetris.touchMouseRect(obj_changetype))
         {
             bChangetype = true;
             if (cube.property.changetype == 0)

@@ -238,7 +238,7 @@ public class FeatureTests
 				Assert.Contains('#', game.Rows()[25]);
 				Assert.Equal(0, Shown(-6));
 				string Count() { return string.Concat(GameObject.Find("disappear").GetComponentsInChildren<SpriteRenderer>().Reverse().Select(r => r.sprite.name)); }
-				int left = game.Board.curDisppearTime;
+				int left = game.Board.curDisappearTime;
 				Assert.Equal(left.ToString(), Count());
 				game.Run("wait 3");
 				Assert.Equal((left - 3).ToString(), Count());
