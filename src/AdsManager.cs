@@ -15,10 +15,7 @@ public class AdsManager : MonoBehaviour {
 	}
 
 	public static void admob_showAds_up(){
-		string id;
-		{
-			id = "ca-app-pub-XXXXXXXXXXXXXXXX/XXXXXXXXXX";
-		}
+		string id = "ca-app-pub-XXXXXXXXXXXXXXXX/XXXXXXXXXX";
 		// Only the first call creates and loads the banner; later calls just show the existing one
 		// again.
 		if (bannerView_up == null){
@@ -34,10 +31,7 @@ public class AdsManager : MonoBehaviour {
 		}
 	}
 	public static void admob_showAds_down(){
-		string id;
-		{
-			id = "ca-app-pub-XXXXXXXXXXXXXXXX/XXXXXXXXXX";
-		}
+		string id = "ca-app-pub-XXXXXXXXXXXXXXXX/XXXXXXXXXX";
 		
 		if (bannerView_down == null){
 			bannerView_down = new BannerView(id,AdSize.Banner, AdPosition.Bottom);

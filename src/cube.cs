@@ -389,7 +389,6 @@ public class cube : MonoBehaviour
             }
         }
 
-        curObj = null;
         curObj = new cubeobject(preObjs[0]);
         preObjs.RemoveAt(0);
         preObjs.Add(new cubeobject());
@@ -676,7 +675,7 @@ public class cube : MonoBehaviour
         {
             // Fewer than 7 piece types lower the score, down to 0.5 + 0.071 for a single type; 14
             // types raise it to 1.28.
-            blockKindParam = 0.5f + (float)property.blocktypes.Count * 0.5f / 7;
+            blockKindParam = 0.5f + property.blocktypes.Count * 0.5f / 7;
         }
         else if(property.blocktypes.Count==7)
         {
@@ -684,7 +683,7 @@ public class cube : MonoBehaviour
         }
         else
         {
-            blockKindParam = 1f +  ((float)property.blocktypes.Count / 50f);
+            blockKindParam = 1f +  (property.blocktypes.Count / 50f);
         }
 
         //速度参数
@@ -698,7 +697,7 @@ public class cube : MonoBehaviour
         {
             // A shorter rise interval gives a larger bonus. Example: 5 s gives 1.5 and 25 s gives
             // 1.1.
-            riselineparam = 1f + (float)5 / property.riselinetime * 0.5f;
+            riselineparam = 1f + 5f / property.riselinetime * 0.5f;
         }
         //隐形方块
         float invisibleparam = 1f;
@@ -2165,12 +2164,6 @@ public class cube : MonoBehaviour
         {
             return;
         }
-        // This check never passes, because the check above already returns for every state other
-        // than CS_FALL.
-        if (state_cube == CUBESTATE.CS_OVER)
-        {
-            return;
-        }
         int i = 0;
         if (property.direction == 0)
         {
@@ -2193,10 +2186,6 @@ public class cube : MonoBehaviour
                     fallCountSum = 0;
                     bWaitingfall = true;
                     audiosc.playfall();
-                }
-                else
-                {
-                    
                 }
             }
         }
@@ -2221,10 +2210,6 @@ public class cube : MonoBehaviour
                     time_fallspace = time_fallover;
                     fallCountSum = 0;
                     audiosc.playfall();
-                }
-                else
-                {
-                    
                 }
             }
         }

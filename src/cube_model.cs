@@ -107,7 +107,7 @@ public class cube_model : cube
 
                         // Matrix values run from 1, so subtract 1 to index blockObjs.
                         int indexbox = curObj.matrix[row][col] - 1;
-                        GameObject go = Instantiate(blockObjs[indexbox]) as GameObject;
+                        GameObject go = Instantiate(blockObjs[indexbox]);
                         go.transform.position = matrixPoss[(int)v.x, (int)v.y];
                         go.transform.localScale = transform.localScale;
 
@@ -136,7 +136,7 @@ public class cube_model : cube
                         if (v.x < 0 || v.y < 0 || v.x >= 26 || v.y >= 10) continue;
 
                         int indexbox = curObj.matrix[row][col] - 1;
-                        GameObject go = Instantiate(blockObjs[indexbox]) as GameObject;
+                        GameObject go = Instantiate(blockObjs[indexbox]);
                         go.transform.position = matrixPoss[(int)v.x, (int)v.y];
                         go.transform.localScale = transform.localScale;
 

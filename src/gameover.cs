@@ -84,7 +84,7 @@ public class gameover : MonoBehaviour
             {
                 // Sprite order is difficulties 0 to 3 first, then values from 100 up starting at
                 // index 4; for example 101 gives index 5.
-                difObj.GetComponent<SpriteRenderer>().sprite = localCN_DifficultSprs[(int)tetris.curDifficult];
+                difObj.GetComponent<SpriteRenderer>().sprite = localCN_DifficultSprs[tetris.curDifficult];
             }
             else
             {
@@ -97,7 +97,7 @@ public class gameover : MonoBehaviour
 
             if (tetris.curDifficult < 100)
             {
-                difObj.GetComponent<SpriteRenderer>().sprite = DifficultSprs[(int)tetris.curDifficult];
+                difObj.GetComponent<SpriteRenderer>().sprite = DifficultSprs[tetris.curDifficult];
             }
             else
             {

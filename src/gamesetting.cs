@@ -324,7 +324,7 @@ public class gamesetting : MonoBehaviour {
 			gameObject.SetActive(false);
 			// The panel hides before the transition; loadscene runs once game_trans.end finishes.
 			game_trans gameTrans = Camera.main.GetComponent<game_trans>();
-			gameTrans.end(new game_trans.endfuncDele(loadscene));
+			gameTrans.end(loadscene);
 			return true;
 		}
 		return false;
@@ -347,7 +347,7 @@ public class gamesetting : MonoBehaviour {
 			}
 			gameObject.SetActive(false);
 			audiosc.playbutton2();
-			return true;;
+			return true;
 		}
 		return false;
 	}

@@ -52,7 +52,7 @@ public class previewItem : MonoBehaviour
                     int index = co.matrix[i][j] - 1;
                     if (index >= blocks.Length)
                         index = blocks.Length - 1;
-                    matrix[i, j] = (GameObject)Instantiate(blocks[index]);
+                    matrix[i, j] = Instantiate(blocks[index]);
                     matrix[i, j].transform.parent = transform;
                     if (bCenter)
                     {

@@ -33,7 +33,7 @@ public class select_bg : MonoBehaviour {
     {
         int index = Random.Range(0, fallingRects.Length);
         GameObject go = fallingRects[index];
-        GameObject iter = (GameObject)Instantiate(go);
+        GameObject iter = Instantiate(go);
         if (bInit)
             iter.transform.position = new Vector3(Random.Range(-5.4f, 5.5f), Random.Range(-9.0f, 13f), 0);
         else

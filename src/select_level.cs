@@ -28,7 +28,7 @@ public class select_level : MonoBehaviour {
         // Each time the scene opens, difficulty resets to 0 and the frame moves to the first speed
         // button, so speedupLevel needs at least one entry.
         tetris.curDifficult = 0;
-        levelframe.transform.position = speedupLevel[0].gameObject.transform.position;
+        levelframe.transform.position = speedupLevel[0].transform.position;
 	}
     
 	// Update is called once per frame
@@ -44,7 +44,7 @@ public class select_level : MonoBehaviour {
             {
                 // Speed difficulties take the array index, starting at 0.
                 tetris.curDifficult = i; 
-                levelframe.transform.position = speedupLevel[i].gameObject.transform.position;
+                levelframe.transform.position = speedupLevel[i].transform.position;
                 audiosc.playbutton1();
                 break;
             }
@@ -59,7 +59,7 @@ public class select_level : MonoBehaviour {
                 // Feature difficulties are stored as 100 plus the index, e.g. the third one is
                 // 102, so they never collide with speed indices below 100.
                 tetris.curDifficult = i + 100;
-                levelframe.transform.position = featureLevel[i].gameObject.transform.position;
+                levelframe.transform.position = featureLevel[i].transform.position;
                 audiosc.playbutton1();
                 break;
             }

@@ -107,17 +107,13 @@ public class tetris : MonoBehaviour {
 	//---------------------点击矩形区域判断
 
 	public static bool touchMouseRect(GameObject rectObj,float width = 0.5f,float height = 0.5f){
-		bool retFlag = false;
 		Vector3 worldPos = Camera.main.ScreenToWorldPoint (Input.mousePosition);
-		retFlag = touchRect (worldPos, rectObj, width, height);
-		return retFlag;	
+		return touchRect (worldPos, rectObj, width, height);
 	}
 	public static bool touchTouchRect(GameObject rectObj,float width = 0.5f,float height = 0.5f){
-		bool retFlag = false;
 		// Takes the last touch. This throws when touchCount is 0, so callers check it first.
 		Vector3 worldPos = Camera.main.ScreenToWorldPoint (Input.GetTouch (Input.touchCount - 1).position);
-		retFlag = touchRect (worldPos, rectObj, width, height);
-		return retFlag;	
+		return touchRect (worldPos, rectObj, width, height);
 	}
 	/// <summary>
 	/// width and height are half-extents, so the default 0.5 gives a 1x1 world-unit box centred on
@@ -211,7 +207,7 @@ public class tetris : MonoBehaviour {
 		bRead = true;
 
 		// OpenOrCreate creates an empty file on first launch, which then reads as length 0.
-		FileStream fs = new FileStream (Application.persistentDataPath + "/" + "profile", FileMode.OpenOrCreate);
+		FileStream fs = new FileStream (Application.persistentDataPath + "/profile", FileMode.OpenOrCreate);
 		StreamReader sr = new StreamReader (fs);
 		string str = sr.ReadToEnd ();
 		sr.Close ();
@@ -239,7 +235,7 @@ public class tetris : MonoBehaviour {
 
 		string json = JsonUtility.ToJson (data);
 		// false overwrites the whole file instead of appending.
-		System.IO.StreamWriter sw = new System.IO.StreamWriter (Application.persistentDataPath + "/" + "profile", false); 
+		System.IO.StreamWriter sw = new System.IO.StreamWriter (Application.persistentDataPath + "/profile", false); 
 		sw.Write (json);
 		sw.Close ();
 	}
