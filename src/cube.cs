@@ -146,8 +146,8 @@ public class cube : MonoBehaviour
     /// Highest and lowest occupied row per column, rebuilt by calColboundary after each lock.
     /// judgeRotate_updown reads them.
     /// </summary>
-    private int[] colMaxlist = new int[10];
-    private int[] colMinlist = new int[10];
+    private int[] colMaxlist = new int[num_col];
+    private int[] colMinlist = new int[num_col];
 
     private bool firsthold = true;
 
@@ -199,7 +199,7 @@ public class cube : MonoBehaviour
         {
             curTopRow = num_showRow;
             curTopCol = -1;
-            for (int i = 6; i < num_row; i++)
+            for (int i = num_row - num_showRow; i < num_row; i++)
             {
                 for (int j = 0; j < num_col; j++)
                 {
@@ -210,7 +210,7 @@ public class cube : MonoBehaviour
                     matrixPoss[i, j] = pos;
                 }
             }
-            for (int i = 0; i < 6; i++)
+            for (int i = 0; i < num_row - num_showRow; i++)
             {
                 for (int j = 0; j < num_col; j++)
                 {
@@ -417,7 +417,7 @@ public class cube : MonoBehaviour
             {
                 cubeObjPos.y = 5;
             }
-            cubeObjPos.x = 6;
+            cubeObjPos.x = num_row - num_showRow;
             // With direction 1, the piece spawns at row 6, the first visible row. It is pushed
             // further down when the stack already reaches that high, so the piece sits ahead of
             // the stack.
@@ -1169,8 +1169,7 @@ public class cube : MonoBehaviour
                         continue;
                     }
                     Vector3 objpos = new Vector3(cubeObjPos.x + i, cubeObjPos.y + j + count);
-                    // 10 is the column count, num_col.
-                    if (objpos.y >= 10)
+                    if (objpos.y >= num_col)
                     {
                         return false;
                     }
@@ -1582,8 +1581,7 @@ public class cube : MonoBehaviour
             matrix[i, 0] = null;
         }
 
-        // 9 is num_col - 1.
-        for (int i = 0; i < 9; i++)
+        for (int i = 0; i < num_col - 1; i++)
         {
             for (int j = 0; j < num_row; j++)
             {
@@ -1597,7 +1595,7 @@ public class cube : MonoBehaviour
 
         for(int i=0;i<num_row;i++)
         { 
-            matrix[i, 9] = null;
+            matrix[i, num_col - 1] = null;
         }
 
         if(bFill)
@@ -1610,7 +1608,7 @@ public class cube : MonoBehaviour
                     if (random > 1)
                     {
                         int index = UnityEngine.Random.Range(0,blockObjs.Count);
-                        fillBlock(new Vector3(i, 9),index);
+                        fillBlock(new Vector3(i, num_col - 1),index);
                     }
                 }
             }
@@ -1622,7 +1620,7 @@ public class cube : MonoBehaviour
                     if (random > 1)
                     {
                         int index = UnityEngine.Random.Range(0, blockObjs.Count);
-                        fillBlock(new Vector3(i, 9), index);
+                        fillBlock(new Vector3(i, num_col - 1), index);
                     }
                 }
             }
@@ -1634,11 +1632,11 @@ public class cube : MonoBehaviour
         //删除
         for (int i = 0; i < num_row; i++)
         {
-            Destroy(matrix[i, 9]);
-            matrix[i, 9] = null;
+            Destroy(matrix[i, num_col - 1]);
+            matrix[i, num_col - 1] = null;
         }
 
-        for (int i = 9; i > 0; i--)
+        for (int i = num_col - 1; i > 0; i--)
         {
             for (int j = 0; j < num_row; j++)
             {
@@ -1816,7 +1814,7 @@ public class cube : MonoBehaviour
         {
             property.direction = 1;
             //修改matrixPos
-            for (int i = 6; i < num_row; i++)
+            for (int i = num_row - num_showRow; i < num_row; i++)
             {
                 for (int j = 0; j < num_col; j++)
                 {
@@ -1824,7 +1822,7 @@ public class cube : MonoBehaviour
                     matrixPoss[i, j] = pos;
                 }
             }
-            for (int i = 0; i < 6; i++)
+            for (int i = 0; i < num_row - num_showRow; i++)
             {
                 for (int j = 0; j < num_col; j++)
                 {

@@ -101,9 +101,8 @@ public class cube_model : cube
                         // Places the shadow one row behind the piece's new position, where it just
                         // was.
                         Vector3 v = new Vector3(cubeObjPos.x + row + 1, cubeObjPos.y + col);
-                        // 26 by 10 are the limits of matrixPoss here; cells outside them get no
-                        // shadow.
-                        if (v.x < 0 || v.y < 0 || v.x >= 26 || v.y >= 10) continue;
+                        // Cells outside matrixPoss get no shadow.
+                        if (v.x < 0 || v.y < 0 || v.x >= num_row || v.y >= num_col) continue;
 
                         // Matrix values run from 1, so subtract 1 to index blockObjs.
                         int indexbox = curObj.matrix[row][col] - 1;
@@ -133,7 +132,7 @@ public class cube_model : cube
                     {
                         // Same as movedown, but the shadow sits one row the other way.
                         Vector3 v = new Vector3(cubeObjPos.x + row - 1, cubeObjPos.y + col);
-                        if (v.x < 0 || v.y < 0 || v.x >= 26 || v.y >= 10) continue;
+                        if (v.x < 0 || v.y < 0 || v.x >= num_row || v.y >= num_col) continue;
 
                         int indexbox = curObj.matrix[row][col] - 1;
                         GameObject go = Instantiate(blockObjs[indexbox]);

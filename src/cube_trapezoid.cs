@@ -47,7 +47,7 @@ public class cube_trapezoid : cube
         {
             // Assumes 10 cells per row; the left five move with direction 0 and the right five
             // with direction 1.
-            for(int j=0;j<10;j++)
+            for(int j=0;j<num_col;j++)
             {
                 GameObject go = elimbackList[i][j];
                 go.GetComponent<SpriteRenderer>().material.color = Color.white;
