@@ -253,7 +253,7 @@ public class tetris : MonoBehaviour {
 	//计算存档sha字符串
 	private static void genshastring_config(out string shastring){
 		string str;
-		encryptString_config (out str);
+		genplainstring_config (out str);
 		genshastring (str, out shastring);
 	}
 	/// <summary>
@@ -261,7 +261,7 @@ public class tetris : MonoBehaviour {
 	/// order or the formatting changes every checksum, so existing saves fail the check and reset.
 	/// The music fields and musicOn are not covered.
 	/// </summary>
-	private static void encryptString_config(out string ss){
+	private static void genplainstring_config(out string ss){
 		ss = string.Empty;			
 		ss += "tetteetrirs sssentaaatttte BEGIN";
 		ss += data.highScore_classic;
@@ -281,7 +281,7 @@ public class tetris : MonoBehaviour {
 	private static void genshastring(string strin,out string retstr){
 
 		// State must be reset here because the previous hash left it modified.
-		SHA1_SHA1();		//初始化SHA为零值
+		SHA1_init();		//初始化SHA为零值
 		byte[] tembytes = System.Text.Encoding.Default.GetBytes(strin);
 
 		SHA1_addBytes(tembytes, tembytes.Length);			//生成
@@ -298,7 +298,7 @@ public class tetris : MonoBehaviour {
 		}
 	}
 
-	private static void SHA1_SHA1(){			//初始化
+	private static void SHA1_init(){			//初始化
 		H0 = 0x67452301;
 		H1 = 0xEFCDAB89;
 		H2 = 0x98BADCFE;
